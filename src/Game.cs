@@ -167,7 +167,7 @@ public class Game : MonoBehaviour
         GUIStyle timerStyle = new GUIStyle();
         timerStyle.fontSize = 20;
         timerStyle.normal.textColor = Color.white;
-        int temp_seconds = Mathf.FloorToInt(currentTime);
+        int temp_seconds = Mathf.CeilToInt(currentTime);
 
         if (!finishedEscape)
         {
