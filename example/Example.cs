@@ -98,7 +98,7 @@ public static class Example
     static void MainMenuScene ()
     {
         new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        new GameObject("MainMenu").AddComponent<MainMenu>();
+        new GameObject("MainMenu").AddComponent<MainMenu>().creditsTexture = Blank("CreditsTexture", 512, 384);
         GUITexture credits = new GameObject("Credits").AddComponent<GUITexture>();
         credits.enabled = false;
         MoveBox move = MenuBox<MoveBox>(-2);

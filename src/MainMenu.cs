@@ -10,6 +10,7 @@ public class MainMenu : MonoBehaviour {
 				 inLevelSelectionMenu;
 	private int halfWidth;
 	public string newGameLevel = "placeBoxes";
+	public Texture creditsTexture;
 
 	void Start () {
 		inMainMenu = true;
@@ -38,6 +39,8 @@ public class MainMenu : MonoBehaviour {
 		}
 
 		if (GUI.Button(new Rect(halfWidth, (Screen.height/5)*2, 100, 25), "Credits")) {
+			inMainMenu = false;
+			inCreditsMenu = true;
 		}
 
 		if (GUI.Button(new Rect(halfWidth, (Screen.height/5)*3, 100, 25), "Exit Game")) {
@@ -46,6 +49,12 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	void DrawCreditsMenu () {
+		GUI.DrawTexture(new Rect(halfWidth - creditsTexture.width/2, Screen.height/10, creditsTexture.width, creditsTexture.height), creditsTexture);
+
+		if (GUI.Button(new Rect(halfWidth, (Screen.height/5)*4, 100, 25), "Back")) {
+			inCreditsMenu = false;
+			inMainMenu = true;
+		}
 	}
 
 	void DrawLevelSelectionMenu () {
