@@ -14,13 +14,19 @@ public static class Example
     public static void Run (TextReader input, TextWriter output)
     {
         Host.print = output.WriteLine;
-        Host.quit = false;
         Host.layers[8] = "Box";
         Host.layers[9] = "BoxPositionValidator1";
         Host.scenes["MainMenu"] = MainMenuScene;
         Host.scenes["placeBoxes"] = Host.scenes["Scene_FCLighting"] = GameScene;
         Host.Load("MainMenu");
+        Commands(input, output);
+    }
 
+    // Runs the commands on the scene that is running.
+    public static void Commands (TextReader input, TextWriter output)
+    {
+        Host.print = output.WriteLine;
+        Host.quit = false;
         string line;
         while (!Host.quit && (line = input.ReadLine()) != null)
         {

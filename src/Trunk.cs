@@ -164,7 +164,6 @@ public class Trunk : MonoBehaviour
                 PointText ptScript = pt.GetComponent<PointText>();
                 ptScript.Init(interactionPositions[interaction.Key], interaction.Key.point);
             }
-            interaction.Key.action();
             // interaction.Value is the idx recorded when the pair was added, so it selects the
             // matching pair.
             KeyValuePair<GameObject, GameObject> pair = pairs [interaction.Value];
