@@ -175,7 +175,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static int FloorToInt (float f) { return (int)Math.Floor(f); }
         public static int CeilToInt (float f) { return (int)Math.Ceiling(f); }
         public static float Sin (float f) { return (float)Math.Sin(f); }
         public static float Clamp01 (float value) { return Math.Max(0, Math.Min(1, value)); }
