@@ -158,7 +158,7 @@ public abstract class Box : MonoBehaviour
         }
         else if (isEffouering)
         {
-            if (transform.localScale.z > 0.1)
+            if (transform.localScale.y > 0.1)
             {
                 transform.localScale = Vector3.Lerp(transform.localScale, 
                     new Vector3(transform.localScale.x, 0, transform.localScale.z), lerpSpeed * Time.deltaTime);
@@ -294,6 +294,11 @@ public abstract class Box : MonoBehaviour
             //hide
             RemoveAdjacentBox(collisionObject);
         }
+		else if (collisionObject.transform.parent != null)
+		{
+			//hide
+			RemoveAdjacentBox(collisionObject.transform.parent.gameObject);
+		}
     }
 
     void OnTriggerEnter(Collider collider)

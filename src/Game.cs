@@ -171,7 +171,11 @@ public class Game : MonoBehaviour
 
         if (!finishedEscape)
         {
-            currentTimeEscape += Time.deltaTime;
+            // OnGUI runs for several events a frame; the frame's time is counted on the repaint alone.
+            if (Event.current.type == EventType.Repaint)
+            {
+                currentTimeEscape += Time.deltaTime;
+            }
             GUI.DrawTexture(new Rect(Screen.width / 2 - pressEscape.width / 2, Screen.height / 2 - pressEscape.height / 2, pressEscape.width, pressEscape.height),pressEscape);
             if (currentTimeEscape >= timeEscape)
             {

@@ -35,7 +35,7 @@ public class MainMenu : MonoBehaviour {
 		// Buttons are stacked at one fifth, two fifths and three fifths of the screen height. For
 		// example, a 500 px tall screen gives y = 100, 200 and 300.
 		if (GUI.Button(new Rect(halfWidth, Screen.height/5, 100, 25), "Start Game")) {
-			Application.LoadLevel("placeBoxes");
+			Application.LoadLevel(newGameLevel);
 		}
 
 		if (GUI.Button(new Rect(halfWidth, (Screen.height/5)*2, 100, 25), "Credits")) {

@@ -111,7 +111,7 @@ public class GameTests
     [InlineData("BabyBox", "BbqBox", 1, "instantiate Fire(Clone) at (-0.50, 1.00, -2.50)")]
     [InlineData("TVBox", "MagnetBox", 1, "instantiate Explosion(Clone) at (-0.50, 1.00, -2.50)")]
     [InlineData("CatBox", "UraniumBox", 1, "mesh CatBoxMesh _Outline (0.00, 1.00, 0.00, 0.0")]
-    [InlineData("DishesBox", "LamaBox", 0, "DishesBox/BoxTag at (-0.50, 1.00, -2.50) scale (1.00, 0.00, 1.00)")]
+    [InlineData("DishesBox", "LamaBox", 0, "DishesBox/BoxTag at (-0.50, 1.00, -2.50) scale (1.00, 0.09, 1.00)")]
     public void TouchingBoxesInTheTrunkReactOnce (string box, string other, float besideIt, string seen)
     {
         Play.Run("button Start Game");
@@ -162,6 +162,22 @@ public class GameTests
         Play.Place("DishesBox", 0, 1, -2.5f);
         Play.Place("TVBox", x, y, -2.5f);
         Assert.Contains("Score: 30 %", Play.Then("wait 0.1", "key Return", "wait 4", "screen"));
+        Assert.Equal(1, GameObject.Find("DishesBox").transform.localScale.y);
+    }
+
+    [Fact]
+    public void ABoxThatTouchedThroughAChildColliderAndLeftDoesNotSquash ()
+    {
+        // The TV box stands above the trunk and reaches down onto the dishes box with a child collider.
+        Play.Run("button Start Game");
+        Play.Place("DishesBox", 0, 1, -2.5f);
+        Play.Place("TVBox", 0, 5, -2.5f);
+        GameObject leg = new GameObject("Leg");
+        leg.transform.parent = GameObject.Find("TVBox").transform;
+        leg.AddComponent<BoxCollider>().center = new Vector3(0, -3, 0);
+        Play.Then("wait 0.1");
+        Play.Place("TVBox", 0, 5, 5);
+        Assert.Contains("Score: 20 %", Play.Then("wait 0.1", "key Return", "wait 4", "screen"));
         Assert.Equal(1, GameObject.Find("DishesBox").transform.localScale.y);
     }
 }
