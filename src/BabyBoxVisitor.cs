@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Reactions when a BabyBox visits its neighbours: a BBQ neighbour makes fire, Lama or TV
-/// neighbours set effouering only when collided from above, and a uranium neighbour makes the box
+/// neighbours set squashing only when collided from above, and a uranium neighbour makes the box
 /// glow.
 /// </summary>
 public class BabyBoxVisitor : BoxVisitor {
@@ -26,7 +26,7 @@ public class BabyBoxVisitor : BoxVisitor {
         if (box_.GetAdjacentBoxCollisionDirection(box) == Vector3.up) {
             return new PriorityAction(
                 () => {
-                    box_.isEffouering = true;
+                    box_.isSquashing = true;
                 },
                 10,
                 new KeyValuePair<Texture2D, Texture2D>(box_.logo, box.logo));
@@ -41,7 +41,7 @@ public class BabyBoxVisitor : BoxVisitor {
         if (box_.GetAdjacentBoxCollisionDirection(box) == Vector3.up) {
             return new PriorityAction(
                 () => {
-                    box_.isEffouering = true;
+                    box_.isSquashing = true;
                 },
                 10,
                 new KeyValuePair<Texture2D, Texture2D>(box_.logo, box.logo));

@@ -17,7 +17,7 @@ public abstract class Box : MonoBehaviour
     [HideInInspector]
     public bool isShaking;
     [HideInInspector]
-    public bool isEffouering;
+    public bool isSquashing;
 	[HideInInspector]
 	public bool isMagneting;
     [HideInInspector]
@@ -156,7 +156,7 @@ public abstract class Box : MonoBehaviour
             // near the target.
             transform.position = Vector3.Lerp(transform.position, magnetTarget.position, 2 * Time.deltaTime);
         }
-        else if (isEffouering)
+        else if (isSquashing)
         {
             if (transform.localScale.y > 0.1)
             {

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Same reactions as BabyBoxVisitor: fire from BBQ, effouering under Lama or TV only from above,
+/// Same reactions as BabyBoxVisitor: fire from BBQ, squashing under Lama or TV only from above,
 /// and glow from uranium.
 /// </summary>
 public class CatBoxVisitor : BoxVisitor {
@@ -24,7 +24,7 @@ public class CatBoxVisitor : BoxVisitor {
         {
             return new PriorityAction(
                 () => {
-                    box_.isEffouering = true;
+                    box_.isSquashing = true;
                 },
                 10,
                 new KeyValuePair<Texture2D, Texture2D>(box_.logo, box.logo));
@@ -38,7 +38,7 @@ public class CatBoxVisitor : BoxVisitor {
         {
             return new PriorityAction(
                 () => {
-                    box_.isEffouering = true;
+                    box_.isSquashing = true;
                 },
                 10,
                 new KeyValuePair<Texture2D, Texture2D>(box_.logo, box.logo));

@@ -13,7 +13,7 @@ public class DishesBoxVisitor : BoxVisitor {
         if (box_.GetAdjacentBoxCollisionDirection(box) == Vector3.up) {
             return new PriorityAction(
                 () => {
-                    box_.isEffouering = true;
+                    box_.isSquashing = true;
                 },
                 10,
                 new KeyValuePair<Texture2D, Texture2D>(box_.logo, box.logo));
@@ -27,7 +27,7 @@ public class DishesBoxVisitor : BoxVisitor {
         if (box_.GetAdjacentBoxCollisionDirection(box) == Vector3.up) {
             return new PriorityAction(
                 () => {
-                    box_.isEffouering = true;
+                    box_.isSquashing = true;
                 },
                 10,
                 new KeyValuePair<Texture2D, Texture2D>(box_.logo, box.logo));
