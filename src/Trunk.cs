@@ -51,7 +51,7 @@ public class Trunk : MonoBehaviour
     private Game                        game;
     private Transform                   endGameTarget;
 
-    private class DumbFuck : IComparer<PriorityAction>
+    private class PriorityComparer : IComparer<PriorityAction>
     {
         /// <summary>
         /// Never returns 0, so no two entries are ever equal to the sorted dictionary. Add
@@ -109,7 +109,7 @@ public class Trunk : MonoBehaviour
         StartCoroutine(Helpers.TurnToDirection(Camera.main.transform, -Vector3.right, 1, Vector3.up));
         yield return new WaitForSeconds (3);
 
-        SortedDictionary<PriorityAction, int> interactions = new SortedDictionary<PriorityAction, int> (new DumbFuck ());
+        SortedDictionary<PriorityAction, int> interactions = new SortedDictionary<PriorityAction, int> (new PriorityComparer ());
         List<KeyValuePair<GameObject, GameObject>> pairs = new List<KeyValuePair<GameObject, GameObject>>();
         Dictionary<PriorityAction, Vector3> interactionPositions = new Dictionary<PriorityAction, Vector3>();
 
