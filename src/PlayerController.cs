@@ -10,7 +10,7 @@ public class PlayerController : MonoBehaviour {
 	public LayerMask raycastLayers;
 	public float boxRotationSpeed = 5.0f;
 	public bool showCrosshair = true;
-	private Rect getReckt;
+	private Rect crosshairRect;
 	private Box pickedupBox;
 	private float boxRotation;
 	private Game game;
@@ -22,7 +22,7 @@ public class PlayerController : MonoBehaviour {
 
 	void Start () {
 		// Centers the crosshair on the screen. It is computed once, from the screen size at start.
-		getReckt = new Rect (
+		crosshairRect = new Rect (
 			(Screen.width - crosshair.width) / 2,
 			(Screen.height - crosshair.height) / 2,
 			crosshair.width,
@@ -31,8 +31,6 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	void Update () {
-		float dt = Time.deltaTime;
-		
 		if (game.gameIsFinished) {
 			return;
 		}
@@ -86,7 +84,7 @@ public class PlayerController : MonoBehaviour {
 
 	void OnGUI () {
 		if (!game.gameIsFinished && showCrosshair) {
-			GUI.DrawTexture (getReckt, crosshair);
+			GUI.DrawTexture (crosshairRect, crosshair);
 		}
 	}
 }
