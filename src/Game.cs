@@ -167,7 +167,7 @@ public class Game : MonoBehaviour
         GUIStyle timerStyle = new GUIStyle();
         timerStyle.fontSize = 20;
         timerStyle.normal.textColor = Color.white;
-        int temp_seconds = Mathf.CeilToInt(currentTime);
+        int secondsLeft = Mathf.CeilToInt(currentTime);
 
         if (!finishedEscape)
         {
@@ -185,13 +185,13 @@ public class Game : MonoBehaviour
         }
 
         //if the time is in between this interval just show color red
-        if ((temp_seconds > 3 && temp_seconds < 10) || temp_seconds == 0)
+        if ((secondsLeft > 3 && secondsLeft < 10) || secondsLeft == 0)
         {
-            timerStyle.fontSize = 35; ;
+            timerStyle.fontSize = 35;
             timerStyle.normal.textColor = Color.red;
         }
         //animate current time every minute and at 30 seconds left
-        else if(temp_seconds == 30 || temp_seconds == 15 || temp_seconds % 60 == 0 || temp_seconds <= 3)
+        else if(secondsLeft == 30 || secondsLeft == 15 || secondsLeft % 60 == 0 || secondsLeft <= 3)
         {
             // From 20 with t = deltaTime*30, the size is about 27 at 60 fps; it is rebuilt from 20
             // on every call.
@@ -200,7 +200,7 @@ public class Game : MonoBehaviour
         }
 
         // The x offset shrinks as the font grows, so the larger red timer shifts left.
-        GUI.Box(new Rect((Screen.width / 2) - (timerStyle.fontSize * 2), 10, 100, 25), "Timer: " + FormatTimer(temp_seconds), timerStyle);
+        GUI.Box(new Rect((Screen.width / 2) - (timerStyle.fontSize * 2), 10, 100, 25), "Timer: " + FormatTimer(secondsLeft), timerStyle);
 
         if (showScore)
         {
