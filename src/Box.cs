@@ -370,7 +370,7 @@ public abstract class Box : MonoBehaviour
         if (!adjacentBoxesCollisionDirections.ContainsKey(boxId))
         {
             // A zero vector means no contact direction was recorded for that box.
-            return new Vector3(0,0,0);
+            return Vector3.zero;
         }
         else
         {

@@ -178,7 +178,7 @@ public class Trunk : MonoBehaviour
                 valueBoxTag.renderer.material.SetColor("_Color", Color.red);
             }
 
-            game.logos.Add(new KeyValuePair<Texture2D, Texture2D> (interaction.Key.logos.Key, interaction.Key.logos.Value));
+            game.logos.Add(interaction.Key.logos);
             yield return new WaitForSeconds (timeBetweenResolution);
         }
 
